@@ -1,0 +1,101 @@
+using System;
+using System.Windows.Forms;
+
+namespace DXLtoPSTConverter
+{
+    public partial class ExportOption : Form
+    {
+        private void BrowseDestination(object sender, EventArgs e)
+        {
+           
+            DialogResult result;
+            // The using block disposes the folder browser even if showing it throws.
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
+            {
+                result = fbd.ShowDialog();
+
+                if (result == DialogResult.OK)
+                {
+                    destinationPath = fbd.SelectedPath.ToString();
+                    // An empty selection leaves the text box showing its previous folder.
+                    // destinationPath itself is still overwritten.
+                    if (destinationPath != "")
+                    {
+                        destinationTextBox.Text = destinationPath;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Clears the cancel flag before a new run, so a cancel from an earlier run does not stop
+        /// this one. It also defaults the mode to "Export" until a format option is checked.
+        /// </summary>
+        private void StartExportClick(object sender, EventArgs e)
+        {
+            CancelProcess = false;
+            export_mode = "Export";
+            // The mode names are passed as one string, separated by "~".
+            loadModeCombo("Export~Convert");
+        }
+
+        /// <summary>
+        /// Each option handler overwrites export_mode with a fixed string. The last option checked
+        /// decides the format for the run.
+        /// </summary>
+        private void OnModeOptionOneChecked(object sender, EventArgs e)
+        {
+            export_mode = "Export"; 
+        }
+
+        private void OnModeOptionTwoChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertMBOX"; 
+        }
+
+        private void OnModeOptionThreeChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertCSV"; 
+        }
+
+        private void OnModeOptionFourChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertMSG"; 
+        }
+
+        private void OnModeOptionFiveChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertEML"; 
+        }
+
+        private void OnModeOptionSixChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertPST";
+        }
+
+        private void OnModeOptionSevenChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertPDF";
+        }
+
+        private void OnModeOptionEightChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertMHTML";
+        }
+
+        private void OnModeOptionNineChecked(object sender, EventArgs e)
+        {
+            export_mode = "ConvertEML";
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The designer container may be null when no components were added.
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
