@@ -10,7 +10,6 @@ using Aspose.Email;
 using Aspose.Email.Calendar;
 using Aspose.Email.Mapi;
 using MRG.Controls.UI;
-using Paravit;
 
 
 namespace DXLtoPSTConverter
@@ -62,11 +61,11 @@ namespace DXLtoPSTConverter
                         if (folderItem.TreeNode.Checked)
                         {
                             ExportOption.FolderInfo2 folderState = new ExportOption.FolderInfo2();
-                            folderState.FolderPath = folderItem.TreeNode.FullPath;
+                            folderState.FolderName = folderItem.TreeNode.FullPath;
                             // Replace removes every occurrence of DXLFolderPath, not only a
                             // leading one. For example, a node path of root\Inbox with
                             // DXLFolderPath root gives \Inbox.
-                            string relativePath = folderState.FolderPath.Replace(this.DXLFolderPath, "");
+                            string relativePath = folderState.FolderName.Replace(this.DXLFolderPath, "");
                             // The tree node's folder is added before its files are examined, so it
                             // appears in the store even when it holds no files.
                             this.AddFolder(relativePath, StringLookup.Strings.Get(4400));
@@ -101,7 +100,7 @@ namespace DXLtoPSTConverter
                                     else
                                     {
                                         this.ExportProgressBar.Maximum = progress.TotalItems;
-                                        this.StatusLabel.Text = StringLookup.Strings.Get(15504) + folderState.FolderPath;
+                                        this.StatusLabel.Text = StringLookup.Strings.Get(15504) + folderState.FolderName;
                                         // The else branch does inline what the helper does when an
                                         // Invoke is needed. Changes to one side have to be
                                         // mirrored in the other.
@@ -564,8 +563,8 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         // Calendar bodies are applied after the other fields
                                                                         // and before the entry is added, so whatever
-                                                                        // ApplyCalendarBodies sets is what gets stored.
-                                                                        this.ApplyCalendarBodies(calendarJob.Calendar, ss);
+                                                                        // processEncryptedCalendar sets is what gets stored.
+                                                                        this.processEncryptedCalendar(calendarJob.Calendar, ss);
                                                                         // Calendar entries go into the calendar subfolder,
                                                                         // held in spareFolderInfo.
                                                                         this.spareFolderInfo.AddMapiMessageItem(calendarJob.Calendar);
@@ -604,7 +603,7 @@ namespace DXLtoPSTConverter
                                                                     if (!this.sourceFolderInfo.RetrieveFullPath().ToLower().Contains(tasksPath.ToLower()))
                                                                     {
                                                                         this.AddFolder(tasksPath, StringLookup.Strings.Get(2044));
-                                                                        this.taskFolderInfo = this.initFolder(tasksPath);
+                                                                        this.extraFolderInfo = this.initFolder(tasksPath);
                                                                     }
                                                                     try
                                                                     {
@@ -650,8 +649,8 @@ namespace DXLtoPSTConverter
                                                                         // not from the calendar helper.
                                                                         this.ApplyMessageBodies(taskJob.Task, ss);
                                                                         // Tasks go into the task subfolder, held in
-                                                                        // taskFolderInfo.
-                                                                        this.taskFolderInfo.AddMapiMessageItem(taskJob.Task);
+                                                                        // extraFolderInfo.
+                                                                        this.extraFolderInfo.AddMapiMessageItem(taskJob.Task);
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
                                                                             MethodInvoker taskMethod = new MethodInvoker(taskJob.ReportTaskSaved);
@@ -679,7 +678,7 @@ namespace DXLtoPSTConverter
                                                                     messageJob.FolderProgress = progress;
                                                                     messageJob.FolderNameState = folderState;
                                                                     // The counter is taken before the EML is built, so a
-                                                                    // document that fails in CreateEmlFile or Load still
+                                                                    // document that fails in CreateMimeFile or Load still
                                                                     // uses up one of the 30 slots. The exception is
                                                                     // caught by the document-level handler, and no
                                                                     // progress is reported for it.
@@ -695,16 +694,16 @@ namespace DXLtoPSTConverter
                                                                     // each folder, so later folders reuse and overwrite
                                                                     // the same temporary names.
                                                                     string path = Path.GetTempPath() + counter.SavedItems.ToString() + StringLookup.Strings.Get(15702);
-                                                                    // CreateEmlFile may return a different path from the
+                                                                    // CreateMimeFile may return a different path from the
                                                                     // one passed in. The returned path is the one
                                                                     // loaded.
-                                                                    path = this.CreateEmlFile(path, ss, false);
+                                                                    path = this.CreateMimeFile(path, ss, false);
                                                                     MailMessage message = MailMessage.Load(path);
                                                                     messageJob.Message = MapiMessage.FromMailMessage(message, MapiConversionOptions.UnicodeFormat);
                                                                     // This runs after FromMailMessage, so the bodies are
                                                                     // applied to the MAPI message rather than to the
                                                                     // loaded MIME message.
-                                                                    this.ApplyMailBodies(messageJob.Message, ss);
+                                                                    this.processEncryptedMail(messageJob.Message, ss);
                                                                     // Mail goes into the folder created for this tree
                                                                     // node itself. Contacts, calendar entries and tasks
                                                                     // go into their own subfolders.
@@ -781,7 +780,7 @@ namespace DXLtoPSTConverter
                                     ExportOption.FileFolderContext progress = new ExportOption.FileFolderContext();
                                     progress.FolderNameState = folderState;
                                     progress.ExportForm = this;
-                                    progress.TotalFiles = directoryInfo.GetFiles().Count<FileInfo>();
+                                    progress.TotalItems = directoryInfo.GetFiles().Count<FileInfo>();
                                     if (this.StartButton.InvokeRequired)
                                     {
                                         MethodInvoker folderMethod = new MethodInvoker(progress.BeginSubfolderExport);
@@ -791,15 +790,15 @@ namespace DXLtoPSTConverter
                                     {
                                         if (this.currentSavingLog != null)
                                         {
-                                            this.currentSavingLog.loaded_message_count = progress.TotalFiles;
+                                            this.currentSavingLog.loaded_message_count = progress.TotalItems;
                                             this.folderListView.AddObject(this.currentSavingLog);
                                             this.folderListView.RefreshObject(this.currentSavingLog);
                                             this.folderListView.EnsureVisible(this.folderListView.GetItemCount() - 1);
                                         }
-                                        this.ExportProgressBar.Maximum = progress.TotalFiles;
+                                        this.ExportProgressBar.Maximum = progress.TotalItems;
                                         this.StatusLabel.Text = StringLookup.Strings.Get(15504) + folderState.FolderName;
                                     }
-                                    if (progress.TotalFiles > 0)
+                                    if (progress.TotalItems > 0)
                                     {
                                         ExportOption.FileCounter counter = new ExportOption.FileCounter();
                                         counter.SavedItems = 0;
@@ -1193,7 +1192,7 @@ namespace DXLtoPSTConverter
                                                                             {
                                                                             }
                                                                         }
-                                                                        this.ApplyCalendarBodies(calendarJob.Calendar, ss);
+                                                                        this.processEncryptedCalendar(calendarJob.Calendar, ss);
                                                                         try
                                                                         {
                                                                             string safeName = calendarJob.Calendar.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));
@@ -1335,10 +1334,10 @@ namespace DXLtoPSTConverter
                                                                     // modes and restart at 1 for each folder, so they
                                                                     // are overwritten as the run goes on.
                                                                     string path = Path.GetTempPath() + counter.SavedItems.ToString() + StringLookup.Strings.Get(15702);
-                                                                    path = this.CreateEmlFile(path, ss, false);
+                                                                    path = this.CreateMimeFile(path, ss, false);
                                                                     MailMessage message = MailMessage.Load(path);
                                                                     mailJob.Message = MapiMessage.FromMailMessage(message, MapiConversionOptions.UnicodeFormat);
-                                                                    this.ApplyMailBodies(mailJob.Message, ss);
+                                                                    this.processEncryptedMail(mailJob.Message, ss);
                                                                     try
                                                                     {
                                                                         string safeName = mailJob.Message.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));
@@ -1538,7 +1537,7 @@ namespace DXLtoPSTConverter
                                                                         {
                                                                         }
                                                                     }
-                                                                    this.ApplyCalendarBodies(calendarJob.Calendar, ss);
+                                                                    this.processEncryptedCalendar(calendarJob.Calendar, ss);
                                                                     try
                                                                     {
                                                                         string safeName = calendarJob.Calendar.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));
@@ -2053,10 +2052,10 @@ namespace DXLtoPSTConverter
                                                                     break;
                                                                 }
                                                                 string path = Path.GetTempPath() + counter.SavedItems.ToString() + StringLookup.Strings.Get(15702);
-                                                                path = this.CreateEmlFile(path, ss, false);
+                                                                path = this.CreateMimeFile(path, ss, false);
                                                                 MailMessage message = MailMessage.Load(path);
                                                                 mailJob.Message = MapiMessage.FromMailMessage(message, MapiConversionOptions.UnicodeFormat);
-                                                                this.ApplyMailBodies(mailJob.Message, ss);
+                                                                this.processEncryptedMail(mailJob.Message, ss);
                                                                 try
                                                                 {
                                                                     string safeName = mailJob.Message.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));
@@ -2188,10 +2187,10 @@ namespace DXLtoPSTConverter
                                                                     break;
                                                                 }
                                                                 string path = Path.GetTempPath() + counter.SavedItems.ToString() + StringLookup.Strings.Get(15702);
-                                                                path = this.CreateEmlFile(path, ss, false);
+                                                                path = this.CreateMimeFile(path, ss, false);
                                                                 MailMessage message = MailMessage.Load(path);
                                                                 mailJob.Message = MapiMessage.FromMailMessage(message, MapiConversionOptions.UnicodeFormat);
-                                                                this.ApplyMailBodies(mailJob.Message, ss);
+                                                                this.processEncryptedMail(mailJob.Message, ss);
                                                                 try
                                                                 {
                                                                     string safeName = mailJob.Message.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));
@@ -2340,16 +2339,16 @@ namespace DXLtoPSTConverter
                                                                         break;
                                                                     }
                                                                     string path = Path.GetTempPath() + counter.SavedItems.ToString() + StringLookup.Strings.Get(15702);
-                                                                    path = this.CreateEmlFile(path, ss, false);
+                                                                    path = this.CreateMimeFile(path, ss, false);
                                                                     MailMessage message = MailMessage.Load(path);
                                                                     mailJob.Message = MapiMessage.FromMailMessage(message, MapiConversionOptions.UnicodeFormat);
-                                                                    this.ApplyMailBodies(mailJob.Message, ss);
+                                                                    this.processEncryptedMail(mailJob.Message, ss);
                                                                     try
                                                                     {
                                                                         // The message is saved back over the temporary EML
                                                                         // path and read in full. This makes the appended
                                                                         // text the converted message, not the file
-                                                                        // CreateEmlFile wrote.
+                                                                        // CreateMimeFile wrote.
                                                                         mailJob.Message.Save(path, SaveOptions.DefaultEml);
                                                                         StreamReader streamReader = new StreamReader(path);
                                                                         string value = streamReader.ReadToEnd();
@@ -2843,7 +2842,7 @@ namespace DXLtoPSTConverter
                                                                             {
                                                                             }
                                                                         }
-                                                                        this.ApplyCalendarBodies(calendarJob.Calendar, ss);
+                                                                        this.processEncryptedCalendar(calendarJob.Calendar, ss);
                                                                         try
                                                                         {
                                                                             string safeName = calendarJob.Calendar.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));
@@ -2978,10 +2977,10 @@ namespace DXLtoPSTConverter
                                                                     // count-based pattern as the other modes and is
                                                                     // overwritten across folders.
                                                                     string path = Path.GetTempPath() + counter.SavedCount.ToString() + StringLookup.Strings.Get(15702);
-                                                                    path = this.CreateEmlFile(path, ss, false);
+                                                                    path = this.CreateMimeFile(path, ss, false);
                                                                     MailMessage message = MailMessage.Load(path);
                                                                     mailJob.Message = MapiMessage.FromMailMessage(message, MapiConversionOptions.UnicodeFormat);
-                                                                    this.ApplyMailBodies(mailJob.Message, ss);
+                                                                    this.processEncryptedMail(mailJob.Message, ss);
                                                                     try
                                                                     {
                                                                         string safeName = mailJob.Message.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));

@@ -29,63 +29,69 @@ namespace DXLtoPSTConverter
 
         /// <summary>
         /// Clears the cancel flag before a new run, so a cancel from an earlier run does not stop
-        /// this one. It also defaults the mode to "Export" until a format option is checked.
+        /// this one. It also defaults the mode to the PST branch until a format option is checked.
         /// </summary>
         private void StartExportClick(object sender, EventArgs e)
         {
             CancelProcess = false;
-            export_mode = "Export";
+            export_mode = StringLookup.Strings.Get(15494);
             // The mode names are passed as one string, separated by "~".
             loadModeCombo("Export~Convert");
         }
 
+        private void loadModeCombo(string modes)
+        {
+            folderTypeCombo.Items.Clear();
+            folderTypeCombo.Items.AddRange(modes.Split('~'));
+        }
+
         /// <summary>
-        /// Each option handler overwrites export_mode with a fixed string. The last option checked
-        /// decides the format for the run.
+        /// Each option handler overwrites export_mode with the value that its backupWorker_DoWork
+        /// branch tests. The last option checked decides the format for the run.
         /// </summary>
         private void OnModeOptionOneChecked(object sender, EventArgs e)
         {
-            export_mode = "Export"; 
+            export_mode = StringLookup.Strings.Get(15494);
         }
 
         private void OnModeOptionTwoChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertMBOX"; 
+            export_mode = StringLookup.Strings.Get(15878);
         }
 
         private void OnModeOptionThreeChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertCSV"; 
+            export_mode = StringLookup.Strings.Get(15820);
         }
 
         private void OnModeOptionFourChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertMSG"; 
+            export_mode = StringLookup.Strings.Get(15714);
         }
 
         private void OnModeOptionFiveChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertEML"; 
+            export_mode = StringLookup.Strings.Get(15842);
         }
 
         private void OnModeOptionSixChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertPST";
+            export_mode = StringLookup.Strings.Get(15494);
         }
 
         private void OnModeOptionSevenChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertPDF";
+            export_mode = StringLookup.Strings.Get(15754);
         }
 
         private void OnModeOptionEightChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertMHTML";
+            export_mode = StringLookup.Strings.Get(14214);
         }
 
         private void OnModeOptionNineChecked(object sender, EventArgs e)
         {
-            export_mode = "ConvertEML";
+            export_mode = StringLookup.Strings.Get(15852);
         }
 
         protected override void Dispose(bool disposing)

@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
-using Paravit;
 
 namespace DXLtoPSTConverter
 {

@@ -382,20 +382,20 @@ namespace DXLtoPSTConverter
             // 
             // FolderName
             // 
-            this.nameColumn.AspectName = "Folder Name";
+            this.nameColumn.AspectName = "folder_path";
             this.nameColumn.FillsFreeSpace = true;
             this.nameColumn.Text = "Folder Name";
             this.nameColumn.Width = 289;
             // 
             // DXLSize
             // 
-            this.sizeColumn.AspectName = "Outlook Size";
+            this.sizeColumn.AspectName = "loaded_message_count";
             this.sizeColumn.Text = "Outlook Size";
             this.sizeColumn.Width = 120;
             // 
             // SizeAfterExp
             // 
-            this.pathColumn.AspectName = "PST Size";
+            this.pathColumn.AspectName = "saved_message_count";
             this.pathColumn.Text = "PST Size";
             this.pathColumn.Width = 120;
             // 

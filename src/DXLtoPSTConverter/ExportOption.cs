@@ -47,10 +47,10 @@ namespace DXLtoPSTConverter
         private System.Windows.Forms.ComboBox folderTypeCombo;
         private System.Windows.Forms.Label formatLabel;
         private System.Windows.Forms.CheckBox overwriteCheck;
-        private Paravit.FastObjectListView folderListView;
-        private Paravit.OLVColumn nameColumn;
-        private Paravit.OLVColumn sizeColumn;
-        private Paravit.OLVColumn pathColumn;
+        private Welbelix.FastObjectListView folderListView;
+        private Welbelix.OLVColumn nameColumn;
+        private Welbelix.OLVColumn sizeColumn;
+        private Welbelix.OLVColumn pathColumn;
         private System.Windows.Forms.Label waitLabel;
         private MRG.Controls.UI.LoadingCircle LoadingIndicator;
         private System.Windows.Forms.Label StatusLabel;
@@ -157,7 +157,7 @@ namespace DXLtoPSTConverter
                 exportWorker.WorkerSupportsCancellation = true;
                 exportWorker.RunWorkerCompleted += OnWorkerCompleted;
                 exportWorker.ProgressChanged += OnWorkerProgressChanged;
-                exportWorker.DoWork += ExportFoldersInBackground;
+                exportWorker.DoWork += backupWorker_DoWork;
 
                 if (!exportWorker.IsBusy)
                 {

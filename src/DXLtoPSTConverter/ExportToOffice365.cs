@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using MRG.Controls.UI;
 using System.Text;
 using Welbelix;
-using System.Xml.Linq;
 using System.Linq;
 using System.Threading;
 using TextCleaning;
