@@ -254,7 +254,7 @@ namespace DXLtoPSTConverter
         /// </summary>
         public string AddFolder(string folderPath, string FolderType)
         {
-            string[] folders = folderPath.Split(Path.DirectorySeparatorChar);
+            string[] folders = folderPath.Split('\\', Path.DirectorySeparatorChar);
             if(FolderType == StringLookup.Strings.Wy1iNLXR7G(1848) || FolderType == StringLookup.Strings.Wy1iNLXR7G(14994))
             {
                 FolderType = StringLookup.Strings.Wy1iNLXR7G(15014);
@@ -358,7 +358,7 @@ namespace DXLtoPSTConverter
             FolderInfo childFolder = null;
             try
             {
-                string[] folders = FolderPath.Split(Path.DirectorySeparatorChar);
+                string[] folders = FolderPath.Split('\\', Path.DirectorySeparatorChar);
                 childFolder = pstStore.RootFolder;
                 foreach (string folder in folders)
                 {

@@ -347,7 +347,7 @@ namespace DXLtoPSTConverter
             {
                 // A leading separator produces an empty first segment. The IsNullOrEmpty check
                 // below skips it, so "\Inbox\Sub" and "Inbox\Sub" resolve the same way.
-                string[] imapsubfolders = folderpath.Split(Path.DirectorySeparatorChar);
+                string[] imapsubfolders = folderpath.Split('\\', Path.DirectorySeparatorChar);
 
                 // The ".DXL" suffix from the export files is removed to get an Exchange folder
                 // class. Note-type folders are created with the OutlookHomepage class, and any
