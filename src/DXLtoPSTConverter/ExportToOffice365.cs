@@ -1056,6 +1056,7 @@ namespace DXLtoPSTConverter
                                                                         // path, which avoids a folder lookup for every item.
                                                                         if (!currentFolderPath.ToLower().Contains(outlookhomepagefolder.ToLower()))
                                                                         {
+                                                                            currentFolderPath = outlookhomepagefolder;
                                                                             currentFolderPath = currentFolderPath.Replace(DXLFolderPath, "");
 
                                                                             if (string.IsNullOrEmpty(currentFolderPath))

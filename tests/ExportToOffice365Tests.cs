@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DXLtoPSTConverter;
+using Xunit;
+
+public class ExportToOffice365Tests
+{
+	private static string Doc(string form, string items)
+	{
+		return "<?xml version='1.0' encoding='utf-8'?><document xmlns='http://www.lotus.com/dxl' form='" + form + "'>" + items + "</document>";
+	}
+
+	private static string Text(string name, string value)
+	{
+		return "<item name='" + name + "'><text>" + value + "</text></item>";
+	}
+
+	private static string Date(string name, string value)
+	{
+		return "<item name='" + name + "'><datetime>" + value + "</datetime></item>";
+	}
+
+	private static void Write(string root, string folder, string file, string dxl)
+	{
+		Directory.CreateDirectory(Path.Combine(root, folder));
+		File.WriteAllText(Path.Combine(root, folder, file), dxl);
+	}
+
+	/// <summary>The window as the main window opens it, on root's folders (all checked).</summary>
+	private static ExportToOffice365 OpenWindow(string root, string softwareAs)
+	{
+		TreeView tree = new TreeView { PathSeparator = Path.DirectorySeparatorChar.ToString() };
+		TreeNode rootNode = tree.Nodes.Add(root);
+		List<clsFolderList> folders = new List<clsFolderList>();
+		foreach (string dir in Directory.GetDirectories(root).OrderBy(d => d))
+		{
+			TreeNode node = rootNode.Nodes.Add(Path.GetFileName(dir));
+			node.Checked = true;
+			folders.Add(new clsFolderList { TreeNode = node });
+		}
+		ExportToOffice365 window = new ExportToOffice365 { FolderList = folders, DXLFolderPath = root, currentFolderPath = root, SoftwareAs = softwareAs, LicenseInfo = new Lisense(), ProductInfo = new Product(), tempPath = Ui.TempDir(), server_type = "Microsoft Office 365" };
+		window.Show();
+		return window;
+	}
+
+	/// <summary>Fills the sign-in fields, clicks Export and waits for the worker; answers the mailbox folder.</summary>
+	private static string Export(ExportToOffice365 window, string address)
+	{
+		string mailboxRoot = Ui.TempDir();
+		Environment.SetEnvironmentVariable("EWS_STUB_MAILBOX_ROOT", mailboxRoot);
+		((TextBox)Ui.Get(window, "txtEmail")).Text = address;
+		((TextBox)Ui.Get(window, "txtPassword")).Text = "secret";
+		((Button)Ui.Get(window, "btnExport")).PerformClick();
+		Ui.Pump(() => Ui.Get(window, "worker") != null && !((BackgroundWorker)Ui.Get(window, "worker")).IsBusy);
+		return Path.Combine(mailboxRoot, address);
+	}
+
+	private static string Find(string mailbox, string pattern, string content)
+	{
+		return Directory.GetFiles(mailbox, pattern, SearchOption.AllDirectories).Select(File.ReadAllText).Single(t => t.Contains(content));
+	}
+
+	[Fact]
+	public void ExportMirrorsTheFoldersWithEachKindOfItem()
+	{
+		string root = Ui.TempDir();
+		Write(root, "Mail", "m.dxl", Doc("Memo", Text("Subject", "Quarterly report") + Text("From", "alice@example.com") + Text("DeliveredTo", "bob@example.com")
+			+ "<item name='Body'><richtext><par>See the figures.</par><par><attachmentref name='notes.txt'/></par></richtext></item>"
+			+ "<item name='$FILE'><object><file name='notes.txt'><filedata>" + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("attached notes")) + "</filedata></file></object></item>"));
+		Write(root, "People", "c.dxl", Doc("Person", Text("name", "Carol Smith") + Text("lastname", "Smith") + Text("CellPhoneNumber", "555-0100")));
+		Write(root, "Diary", "a.dxl", Doc("Appointment", Text("Subject", "Team meeting") + Date("ApptStartDate", "20240501T090000,00+02") + Date("ApptEndDate", "20240501T100000,00+02") + Text("subcategory", "Room 4")));
+		Write(root, "Todo", "t.dxl", Doc("Task", Text("Subject", "File taxes") + Date("StartDate", "20240401T080000,00+02") + Date("DueBy", "20240415T080000,00+02")));
+		using (ExportToOffice365 window = OpenWindow(root, "val1"))
+		{
+			string mailbox = Export(window, "user@example.com");
+
+			Assert.Equal(new[] { "Diary", "Mail", "People", "Todo" }, Directory.GetDirectories(mailbox).Select(Path.GetFileName).OrderBy(n => n));
+			string mail = Find(Path.Combine(mailbox, "Mail"), "*.eml", "Quarterly report");
+			Assert.Contains("bob@example.com", mail);
+			Assert.Contains("alice@example.com", mail);
+			Assert.Contains("notes.txt", mail);
+			Assert.Contains("555-0100", Find(Path.Combine(mailbox, "People", "Junk Email"), "*.contact.xml", "Carol Smith"));
+			string appointment = Find(Path.Combine(mailbox, "Diary", "Calendar"), "*.appointment.xml", "Team meeting");
+			Assert.Contains("Room 4", appointment);
+			Assert.Contains("2024-05-01", appointment);
+			Assert.Contains("2024-04-15", Find(Path.Combine(mailbox, "Todo", "tasks"), "*.task.xml", "File taxes"));
+			ListView log = (ListView)Ui.Get(window, "olvLog");
+			Assert.Equal(4, log.VirtualListSize);
+			Assert.All(Enumerable.Range(0, 4), i => Assert.Equal("1", log.Items[i].SubItems[2].Text));
+		}
+	}
+
+	[Fact]
+	public void TrialModeStopsEachFolderAfterThirtyItems()
+	{
+		string root = Ui.TempDir();
+		for (int i = 0; i < 32; i++)
+		{
+			Write(root, "Mail", "m" + i + ".dxl", Doc("Memo", Text("Subject", "Message " + i) + Text("DeliveredTo", "bob@example.com")));
+		}
+		using (ExportToOffice365 window = OpenWindow(root, "val1"))
+		{
+			string mailbox = Export(window, "user@example.com");
+			Assert.Equal(30, Directory.GetFiles(Path.Combine(mailbox, "Mail"), "*.eml").Length);
+		}
+	}
+
+	[Fact]
+	public void MissingOrMalformedSignInShowsItsMessageAndStartsNothing()
+	{
+		string root = Ui.TempDir();
+		Write(root, "Mail", "m.dxl", Doc("Memo", Text("Subject", "x")));
+		foreach (string[] input in new[]
+		{
+			new[] { "Microsoft Office 365", "", "", "secret", "Please enter a Email Address." },
+			new[] { "Microsoft Office 365", "", "user@example.com", "", "Please enter a Password." },
+			new[] { "Microsoft Office 365", "", "user@@example", "secret", "Invalid Email Address format." },
+			new[] { "Microsoft Exchange 2013", "", "user@example.com", "secret", "Please enter a Domain Name." },
+		})
+		{
+			using (ExportToOffice365 window = OpenWindow(root, "val1"))
+			{
+				window.server_type = input[0];
+				((TextBox)Ui.Get(window, "txtDomain")).Text = input[1];
+				((TextBox)Ui.Get(window, "txtEmail")).Text = input[2];
+				((TextBox)Ui.Get(window, "txtPassword")).Text = input[3];
+				List<Form> boxes = Ui.WithDialogs(() => ((Button)Ui.Get(window, "btnExport")).PerformClick(), delegate { });
+				Assert.StartsWith(input[4], Ui.MessageText(boxes.Single()));
+				Assert.Null(Ui.Get(window, "worker"));
+			}
+		}
+	}
+}
