@@ -42,7 +42,7 @@ public class ExportToOffice365Tests
 			node.Checked = true;
 			folders.Add(new clsFolderList { TreeNode = node });
 		}
-		ExportToOffice365 window = new ExportToOffice365 { FolderList = folders, DXLFolderPath = root, currentFolderPath = root, SoftwareAs = softwareAs, LicenseInfo = new Lisense(), ProductInfo = new Product(), tempPath = Ui.TempDir(), server_type = "Microsoft Office 365" };
+		ExportToOffice365 window = new ExportToOffice365 { FolderList = folders, DXLFolderPath = root, currentFolderPath = root, SoftwareAs = softwareAs, LicenseInfo = new Lisense(), ProductInfo = new Product(), tempPath = Ui.TempDir() + Path.DirectorySeparatorChar, server_type = "Microsoft Office 365" };
 		window.Show();
 		return window;
 	}
@@ -82,7 +82,7 @@ public class ExportToOffice365Tests
 			string mail = Find(Path.Combine(mailbox, "Mail"), "*.eml", "Quarterly report");
 			Assert.Contains("bob@example.com", mail);
 			Assert.Contains("alice@example.com", mail);
-			Assert.Contains("notes.txt", mail);
+			Assert.Contains("filename=notes.txt", mail);
 			Assert.Contains("555-0100", Find(Path.Combine(mailbox, "People", "Junk Email"), "*.contact.xml", "Carol Smith"));
 			string appointment = Find(Path.Combine(mailbox, "Diary", "Calendar"), "*.appointment.xml", "Team meeting");
 			Assert.Contains("Room 4", appointment);
