@@ -29,7 +29,7 @@ namespace DXLtoPSTConverter
 
 				foreach (var item in body)
 				{
-					if (item.messagetype == "attachment")
+					if (item.messagetype == "richtext")
 					{
 						dc = new TextCleaner();
 
@@ -39,10 +39,10 @@ namespace DXLtoPSTConverter
 						{
 							messageBody = messageBody.Trim();
 
-							// Attachment entries with this encoding are cleared and never used as
-							// the body. This string differs from the "Base64" checked for bodytext
-							// entries.
-							if (item.encoding == "NOTES_ITEM_TEXT_ENCODING_BASE64")
+							// Rich-text entries in base64 are cleared and never used as the body,
+							// while base64 text entries below are decoded (the same values as
+							// ExportToOffice365).
+							if (item.encoding == "base64")
 							{
 								item.MessageBody = "";
 							}
@@ -53,14 +53,14 @@ namespace DXLtoPSTConverter
 							}
 						}
 					}
-					else if (item.messagetype == "bodytext")
+					else if (item.messagetype == "text")
 					{
 
 						if (!String.IsNullOrEmpty(item.MessageBody))
 						{
 							if (!String.IsNullOrEmpty(item.encoding))
 							{
-								if (item.encoding == "Base64")
+								if (item.encoding == "base64")
 								{
 
 									msg.SetBodyContent(DecodeBase64Text(item.MessageBody), Aspose.Email.Mapi.BodyContentType.PlainText);
@@ -76,7 +76,7 @@ namespace DXLtoPSTConverter
 							}
 						}
 					}
-					else if (item.messagetype == "richtext")
+					else if (item.messagetype == "rtf")
 					{
 						item.MessageBody = CleanHtmlBody(item.MessageBody);
 						msg.SetBodyContent(item.MessageBody, Aspose.Email.Mapi.BodyContentType.Html);
@@ -104,7 +104,7 @@ namespace DXLtoPSTConverter
 
 				foreach (var item in body)
 				{
-					if (item.messagetype == "attachment")
+					if (item.messagetype == "richtext")
 					{
 						dc = new TextCleaner();
 
@@ -114,7 +114,7 @@ namespace DXLtoPSTConverter
 						{
 							messageBody = messageBody.Trim();
 
-							if (item.encoding == "NOTES_ITEM_TEXT_ENCODING_BASE64")
+							if (item.encoding == "base64")
 							{
 								item.MessageBody = "";
 							}
@@ -125,14 +125,14 @@ namespace DXLtoPSTConverter
 							}
 						}
 					}
-					else if (item.messagetype == "bodytext")
+					else if (item.messagetype == "text")
 					{
 
 						if (!String.IsNullOrEmpty(item.MessageBody))
 						{
 							if (!String.IsNullOrEmpty(item.encoding))
 							{
-								if (item.encoding == "Base64")
+								if (item.encoding == "base64")
 								{
 
 									msg.SetBodyContent(DecodeBase64Text(item.MessageBody), Aspose.Email.Mapi.BodyContentType.PlainText);
@@ -148,7 +148,7 @@ namespace DXLtoPSTConverter
 							}
 						}
 					}
-					else if (item.messagetype == "richtext")
+					else if (item.messagetype == "rtf")
 					{
 						item.MessageBody = CleanHtmlBody(item.MessageBody);
 						msg.SetBodyContent(item.MessageBody, Aspose.Email.Mapi.BodyContentType.Html);
@@ -503,7 +503,7 @@ byte[] buff)
 						foreach (var item in body)
 						{
 
-							if (item.messagetype == "attachment")
+							if (item.messagetype == "richtext")
 							{
 								dc = new TextCleaner();
 
@@ -513,9 +513,9 @@ byte[] buff)
 								{
 									messageBody = messageBody.Trim();
 
-									// Attachment entries with this encoding are cleared and not
+									// Rich-text entries in base64 are cleared and not
 									// used as the body.
-									if (item.encoding == "NOTES_ITEM_TEXT_ENCODING_BASE64")
+									if (item.encoding == "base64")
 									{
 										item.MessageBody = "";
 									}
@@ -529,14 +529,14 @@ byte[] buff)
 									}
 								}
 							}
-							else if (item.messagetype == "bodytext")
+							else if (item.messagetype == "text")
 							{
 								if (!String.IsNullOrEmpty(item.MessageBody))
 								{
 
 									if (!String.IsNullOrEmpty(item.encoding))
 									{
-										if (item.encoding == "Base64")
+										if (item.encoding == "base64")
 										{
 											doc1.ContentType = MediaType_enum.Text_plain;
 											doc1.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
@@ -560,10 +560,10 @@ byte[] buff)
 									}
 								}
 							}
-							else if (item.messagetype == "richtext")
+							else if (item.messagetype == "rtf")
 							{
 								item.MessageBody = CleanHtmlBody(item.MessageBody);
-								// Rich text is cleaned with CleanHtmlBody but stored as
+								// Rtf text is cleaned with CleanHtmlBody but stored as
 								// text/plain, unlike processEncryptedMail, which sets it as Html.
 								doc1.ContentType = MediaType_enum.Text_plain;
 								doc1.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;

@@ -491,7 +491,7 @@ namespace DXLtoPSTConverter
 						string fd = array[i];
 						try
 						{
-							string text = fd.Substring(fd.LastIndexOf('\\') + 1, fd.Length - fd.LastIndexOf('\\') - 1);
+							string text = fd.Substring(fd.LastIndexOf(Path.DirectorySeparatorChar) + 1, fd.Length - fd.LastIndexOf(Path.DirectorySeparatorChar) - 1);
 							TreeNode treeNode = new TreeNode(text);
 							treeNode.ImageIndex = 10;
 							treeNode.StateImageIndex = 10;
