@@ -95,6 +95,21 @@ public class ExportToOffice365Tests
 	}
 
 	[Fact]
+	public void ExchangeModeExportsIntoTheMailboxOfTheAddress()
+	{
+		string root = Ui.TempDir();
+		Write(root, "Mail", "m.dxl", Doc("Memo", Text("Subject", "On premises") + Text("DeliveredTo", "bob@example.com")));
+		using (ExportToOffice365 window = OpenWindow(root, "val1"))
+		{
+			((RadioButton)Ui.Get(window, "radioButton2")).Checked = true;
+			((TextBox)Ui.Get(window, "txtDomain")).Text = "localhost";
+			((ComboBox)Ui.Get(window, "cmbVersion")).SelectedIndex = 0;
+			string mailbox = Export(window, "user@example.com");
+			Find(Path.Combine(mailbox, "Mail"), "*.eml", "On premises");
+		}
+	}
+
+	[Fact]
 	public void TrialModeStopsEachFolderAfterThirtyItems()
 	{
 		string root = Ui.TempDir();
