@@ -117,20 +117,14 @@ public class Form1Tests
 		using (Form1 form = new Form1())
 		{
 			form.Show();
-			List<Form> opened = Ui.WithDialogs(delegate
+			List<Form> boxes = null;
+			List<Form> opened = Ui.WithDialogs(() => ((ToolStripMenuItem)Ui.Get(form, "activateMenuItem")).PerformClick(), delegate (Form f)
 			{
-				((ToolStripMenuItem)Ui.Get(form, "activateMenuItem")).PerformClick();
-			}, delegate (Form f)
-			{
-				if (f is ActivateSoftware)
-				{
-					((TextBox)Ui.Get(f, "keyTextBox")).Text = "ANY-KEY-1234";
-					((Button)Ui.Get(f, "activateButton")).PerformClick();
-				}
+				((TextBox)Ui.Get(f, "keyTextBox")).Text = "ANY-KEY-1234";
+				boxes = Ui.WithDialogs(() => ((Button)Ui.Get(f, "activateButton")).PerformClick(), delegate { });
 			});
-			Assert.IsType<ActivateSoftware>(opened[0]);
-			Assert.Equal(2, opened.Count);
-			Assert.Contains("not activated", Ui.MessageText(opened[1]));
+			Assert.IsType<ActivateSoftware>(opened.Single());
+			Assert.Contains("not activated", Ui.MessageText(boxes.Single()));
 			Assert.Equal("val1", form.SoftwareAs);
 		}
 	}

@@ -7,6 +7,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>Reaches the forms' private members and closes the windows that a step opens.</summary>
 internal static class Ui
 {
