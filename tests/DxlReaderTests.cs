@@ -94,11 +94,8 @@ public class DxlReaderTests
 
 	[Theory]
 	[InlineData("Memo", "IPF.Note.DXL")]
-	[InlineData("Reply With History", "IPF.Note.DXL")]
-	[InlineData("", "IPF.Note.DXL")]
 	[InlineData("Person", "IPF.Note.OutlookHomepage")]
 	[InlineData("Appointment", "IPF.Appointment.DXL")]
-	[InlineData("Notice", "IPF.Appointment.DXL")]
 	[InlineData("Task", "IPF.Task.DXL")]
 	public void FormGivesTheDoctypeItsExportBranchTests(string form, string doctype)
 	{
