@@ -108,6 +108,7 @@ public class Form1Tests
 			Assert.Equal("val1", office.SoftwareAs);
 			Assert.True(Directory.Exists(office.tempPath));
 			Assert.NotNull(office.currentFolderPath);
+			Assert.Equal("Microsoft Office 365", office.server_type);
 		}
 	}
 

@@ -120,6 +120,10 @@ namespace DXLtoPSTConverter
 
 		private void RunInBackground(DoWorkEventHandler work, object argument)
 		{
+			if (folderTree.Nodes.Count == 0)
+			{
+				return;
+			}
 			BackgroundWorker worker = new BackgroundWorker();
 			worker.DoWork += work;
 			worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
@@ -333,6 +337,7 @@ namespace DXLtoPSTConverter
 				exportForm.LicenseInfo = license;
 				exportForm.ProductInfo = productInfo;
 				exportForm.tempPath = TempFolder();
+				exportForm.server_type = "Microsoft Office 365";
 				exportForm.FormClosed += new ExportClosedHandler { ExportForm = exportForm }.OnFormClosed;
 				exportForm.StartPosition = FormStartPosition.CenterScreen;
 				exportForm.ShowDialog(this);
