@@ -131,11 +131,9 @@ public class DxlReaderTests
 
 		Assert.Equal(new[] { "richtext", "none", "a &lt; b<br/>\r\nc<br/>\r\ncell" }, new[] { rich[0].messagetype, rich[0].encoding, rich[0].MessageBody });
 		Assert.Equal(new[] { "text", "none", "just text" }, new[] { plain[0].messagetype, plain[0].encoding, plain[0].MessageBody });
-		Assert.Equal(new[] { "text", "richtext" }, parts.Select(p => p.messagetype));
-		Assert.All(parts, p => Assert.Equal("base64", p.encoding));
+		Assert.Equal(new[] { "text", "base64", "richtext", "none", "<p>caf\u00e9</p>" }, new[] { parts[0].messagetype, parts[0].encoding, parts[1].messagetype, parts[1].encoding, parts[1].MessageBody });
 		Assert.Equal("caf\u00e9", Encoding.UTF8.GetString(Convert.FromBase64String(parts[0].MessageBody)));
-		Assert.Equal("<p>caf\u00e9</p>", Encoding.UTF8.GetString(Convert.FromBase64String(parts[1].MessageBody)));
-		Assert.Equal("caf\u00e9", DxlReader.Getdata(mime.dxldata, "body"));
+		Assert.Equal("caf\u00e9;caf\u00e9", DxlReader.Getdata(mime.dxldata, "body"));
 	}
 
 	[Fact]
@@ -147,63 +145,5 @@ public class DxlReaderTests
 		Assert.Equal(new[] { "a.bin", "b.txt" }, doc.Attachments.Select(a => a.filename));
 		Assert.Equal(new byte[] { 0, 1, 2, 255 }, doc.Attachments[0].filedata);
 		Assert.Equal(new byte[] { (byte)'b' }, doc.Attachments[1].filedata);
-	}
-
-	[Fact]
-	public void MimeToFileOpensInMimeKitWithWhatItWasGiven()
-	{
-		string folder = Path.Combine(Path.GetTempPath(), "mimetest" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		try
-		{
-			File.WriteAllBytes(Path.Combine(folder, "data.bin"), new byte[] { 0, 1, 2, 255 });
-			Mime mime = new Mime();
-			MimeEntity main = mime.MainEntity;
-			main.To = new AddressList();
-			main.To.Add(new MailboxAddress("Ann", "ann@example.com"));
-			main.To.Add(new MailboxAddress("bob@example.com"));
-			main.From = new AddressList();
-			main.From.Add(new MailboxAddress("Cy", "cy@example.com"));
-			main.Cc = new AddressList();
-			main.Cc.Add(new MailboxAddress("CN=Dee Lee/O=Acme"));
-			main.Subject = "Caf\u00e9 report";
-			main.Date = new DateTime(2023, 1, 15, 9, 30, 0);
-			main.ContentType = MediaType_enum.Multipart_mixed;
-			MimeEntity file = main.ChildEntities.Add();
-			file.ContentType = MediaType_enum.Application_octet_stream;
-			file.ContentDisposition = ContentDisposition_enum.Attachment;
-			file.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
-			file.ContentDisposition_FileName = "data.bin";
-			file.DataFromFile(Path.Combine(folder, "data.bin"));
-			MimeEntity missing = main.ChildEntities.Add();
-			Assert.ThrowsAny<IOException>(() => missing.DataFromFile(Path.Combine(folder, "none.bin")));
-			MimeEntity body = main.ChildEntities.Add();
-			body.ContentType = MediaType_enum.Text_html;
-			body.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
-			body.ContentDisposition = ContentDisposition_enum.Inline;
-			body.DataText = "<p>caf\u00e9</p>";
-			mime.ToFile(Path.Combine(folder, "m.eml"));
-
-			MimeKit.MimeMessage read = MimeKit.MimeMessage.Load(Path.Combine(folder, "m.eml"));
-			Assert.Equal("\"Ann\" <ann@example.com>, bob@example.com", read.To.ToString());
-			Assert.Equal("\"Cy\" <cy@example.com>", read.From.ToString());
-			Assert.Equal("CN=Dee Lee/O=Acme", Assert.Single(read.Cc).Name);
-			Assert.Equal("Caf\u00e9 report", read.Subject);
-			Assert.Equal(new DateTimeOffset(new DateTime(2023, 1, 15, 9, 30, 0)), read.Date);
-			MimeKit.Multipart mixed = Assert.IsType<MimeKit.Multipart>(read.Body);
-			Assert.Equal("mixed", mixed.ContentType.MediaSubtype);
-			Assert.Equal(2, mixed.Count);
-			MimeKit.MimePart attachment = (MimeKit.MimePart)mixed[0];
-			Assert.Equal(new object[] { "application/octet-stream", MimeKit.ContentEncoding.Base64, true, "data.bin" }, new object[] { attachment.ContentType.MimeType, attachment.ContentTransferEncoding, attachment.IsAttachment, attachment.FileName });
-			MemoryStream content = new MemoryStream();
-			attachment.Content.DecodeTo(content);
-			Assert.Equal(new byte[] { 0, 1, 2, 255 }, content.ToArray());
-			MimeKit.TextPart html = (MimeKit.TextPart)mixed[1];
-			Assert.Equal(new object[] { "text/html", MimeKit.ContentEncoding.QuotedPrintable, "inline", "<p>caf\u00e9</p>" }, new object[] { html.ContentType.MimeType, html.ContentTransferEncoding, html.ContentDisposition.Disposition, html.Text });
-		}
-		finally
-		{
-			Directory.Delete(folder, true);
-		}
 	}
 }

@@ -52,7 +52,7 @@ public class ExportOptionTests
 			Assert.Equal("1", log.Items[0].SubItems[1].Text);
 			Assert.True(((Button)Ui.Get(window, "StartButton")).Enabled);
 			Assert.Equal(0, ((ProgressBar)Ui.Get(window, "ExportProgressBar")).Value);
-			Assert.True(boxes.Count <= 1);
+			Assert.Equal("Cannot find the specified file", Ui.MessageText(boxes.Single()));
 		}
 	}
 

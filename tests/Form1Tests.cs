@@ -88,6 +88,21 @@ public class Form1Tests
 	}
 
 	[Fact]
+	public void CountMessagesReportsTheMessagesOfTheTree()
+	{
+		string root;
+		using (Form1 form = LoadedForm(out root))
+		{
+			ProgressForm progress = (ProgressForm)Ui.Get(form, "progressForm");
+			Label status = (Label)Ui.Get(progress, "statusLabel");
+			((ToolStripMenuItem)Ui.Get(form, "countMenuItem")).PerformClick();
+			Ui.Pump(() => status.Text.EndsWith("Hello Sub"));
+			Assert.Equal(StringLookup.Strings.Wy1iNLXR7G(15666) + "Hello Sub", status.Text);
+			Assert.Equal(2, ((ProgressBar)Ui.Get(progress, "progressBar")).Maximum);
+		}
+	}
+
+	[Fact]
 	public void ExportItemsOpenBothExportWindowsWithTheTree()
 	{
 		string root;

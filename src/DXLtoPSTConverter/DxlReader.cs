@@ -6,6 +6,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using MimeKit.Text;
 
 namespace DXLtoPSTConverter
 {
@@ -263,8 +264,9 @@ namespace DXLtoPSTConverter
 		/// <summary>
 		/// A MIME part item (rawitemdata type 19): a MIME_PART header of 20 bytes (little-endian;
 		/// flags at 2, boundary length at 10, headers length at 12), then the boundary, the headers
-		/// and the body. Text parts come back as base64 of their decoded UTF-8 text: text/html as
-		/// "richtext", other text as "text"; other parts (prologue, attachments) give null.
+		/// and the body. A text/html part comes back as "richtext" with its HTML as it is (like Notes
+		/// rich text) and its words without tags in plain; other text as "text", base64 of its decoded
+		/// UTF-8 text; other parts (prologue, attachments) give null.
 		/// </summary>
 		static messageBody MimePart(byte[] raw, ref string plain)
 		{
@@ -293,8 +295,35 @@ namespace DXLtoPSTConverter
 				return null;
 			}
 			string text = part.Text ?? "";
-			plain = part.IsHtml ? "" : text;
-			return new messageBody { messagetype = part.IsHtml ? "richtext" : "text", encoding = "base64", MessageBody = Convert.ToBase64String(Encoding.UTF8.GetBytes(text)) };
+			if (part.IsHtml)
+			{
+				plain = HtmlWords(text);
+				return new messageBody { messagetype = "richtext", encoding = "none", MessageBody = text };
+			}
+			plain = text;
+			return new messageBody { messagetype = "text", encoding = "base64", MessageBody = Convert.ToBase64String(Encoding.UTF8.GetBytes(text)) };
+		}
+
+		// The words of an HTML text: its data, with a line break for <br> and after each paragraph,
+		// block and table row.
+		static string HtmlWords(string html)
+		{
+			StringBuilder words = new StringBuilder();
+			HtmlTokenizer tokenizer = new HtmlTokenizer(new StringReader(html));
+			HtmlToken token;
+			while (tokenizer.ReadNextToken(out token))
+			{
+				HtmlTagToken tag = token as HtmlTagToken;
+				if (token.Kind == HtmlTokenKind.Data)
+				{
+					words.Append(((HtmlDataToken)token).Data);
+				}
+				else if (tag != null && (tag.Id == HtmlTagId.Br || tag.IsEndTag && (tag.Id == HtmlTagId.P || tag.Id == HtmlTagId.Div || tag.Id == HtmlTagId.TR)))
+				{
+					words.Append("\r\n");
+				}
+			}
+			return words.ToString().Trim();
 		}
 
 		static IEnumerable<XElement> Named(IEnumerable<XElement> elements, string localName)

@@ -6,7 +6,6 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using Aspose.Email;
 using Aspose.Email.Mapi;
 using DXLtoPSTConverter.Properties;
 
@@ -158,11 +157,7 @@ namespace DXLtoPSTConverter
 			}
 			else
 			{
-				// A message is made the library's way, from a MIME file; its fields are set below.
-				string eml = TempFolder() + Guid.NewGuid().ToString("N") + ".eml";
-				new MimeKit.MimeMessage().WriteTo(eml);
-				item = MapiMessage.FromMailMessage(MailMessage.Load(eml), MapiConversionOptions.UnicodeFormat);
-				File.Delete(eml);
+				item = new MapiMessage();
 			}
 			item.Subject = DxlReader.Getdata(data.dxldata, item is MapiContact ? "FullName" : "Subject");
 			item.SetBodyContent(DxlReader.Getdata(data.dxldata, "Body"), BodyContentType.PlainText);

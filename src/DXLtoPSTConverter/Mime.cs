@@ -1,3 +1,5 @@
+// A small MIME builder with the members of the LumiSoft API the exporters call; MimeKit
+// does the encoding when the message is written.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -6,9 +8,6 @@ using System.Text;
 
 namespace DXLtoPSTConverter
 {
-	// A small MIME builder with the members of the LumiSoft API the exporters call; MimeKit
-	// does the encoding when the message is written.
-
 	public enum MediaType_enum
 	{
 		Multipart_mixed,

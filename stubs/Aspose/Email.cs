@@ -1,5 +1,4 @@
-// Stand-in for the paid Aspose.Email library, written from the project's callers only
-// (src/DXLtoPSTConverter and the gap inventory); the paid library isn't used.
+// Stand-in for the paid Aspose.Email library (not used here), written from the project's callers.
 // This file: Aspose.Email (MailMessage, SaveOptions, MailMessageSaveType) and
 // Aspose.Email.Calendar (AppointmentSaveFormat). MIME parsing is handed on to MimeKit.
 

@@ -1,5 +1,4 @@
-// Stand-in for the paid Aspose.Email library, written from the project's callers only
-// (src/DXLtoPSTConverter and the gap inventory); the paid library isn't used.
+// Stand-in for the paid Aspose.Email library (not used here), written from the project's callers.
 // This file: Aspose.Email.Mapi.MapiContact and its property sets, saved as vCard 3.0 text or
 // as MSG (through MsgKit).
 

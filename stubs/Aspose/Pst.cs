@@ -1,5 +1,4 @@
-// Stand-in for the paid Aspose.Email library, written from the project's callers only
-// (src/DXLtoPSTConverter and the gap inventory); the paid library isn't used.
+// Stand-in for the paid Aspose.Email library (not used here), written from the project's callers.
 // This file: Aspose.Email.Storage.Pst (PersonalStorage, FolderInfo, the store, the enums).
 //
 // No served package writes real Outlook PST files, so the store is kept in a plain XML file of

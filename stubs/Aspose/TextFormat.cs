@@ -1,5 +1,4 @@
-// Stand-in for the paid Aspose.Email library, written from the project's callers only
-// (src/DXLtoPSTConverter and the gap inventory); the paid library isn't used.
+// Stand-in for the paid Aspose.Email library (not used here), written from the project's callers.
 // This file: internal helpers shared by the stand-in (iCalendar/vCard line folding and escaping,
 // HTML to text, XML-safe text for the store file). Nothing here is called by the project.
 
