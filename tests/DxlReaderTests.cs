@@ -133,7 +133,7 @@ public class DxlReaderTests
 		Assert.Equal(new[] { "text", "none", "just text" }, new[] { plain[0].messagetype, plain[0].encoding, plain[0].MessageBody });
 		Assert.Equal(new[] { "text", "base64", "richtext", "none", "<p>caf\u00e9</p>" }, new[] { parts[0].messagetype, parts[0].encoding, parts[1].messagetype, parts[1].encoding, parts[1].MessageBody });
 		Assert.Equal("caf\u00e9", Encoding.UTF8.GetString(Convert.FromBase64String(parts[0].MessageBody)));
-		Assert.Equal("caf\u00e9;caf\u00e9", DxlReader.Getdata(mime.dxldata, "body"));
+		Assert.Equal("caf\u00e9", DxlReader.Getdata(mime.dxldata, "body"));
 	}
 
 	[Fact]

@@ -185,6 +185,12 @@ namespace DXLtoPSTConverter
 			{
 				doc.dxldata.Parts[name] = parts;
 			}
+			// A MIME body's parts are alternatives: its text/plain part (base64 "text") is the text.
+			string[] plainTexts = doc.dxldata.Parts[name].Where(p => p.messagetype == "text" && p.encoding == "base64").Select(p => Encoding.UTF8.GetString(Convert.FromBase64String(p.MessageBody))).ToArray();
+			if (plainTexts.Length > 0)
+			{
+				doc.dxldata[name] = string.Join(";", plainTexts);
+			}
 		}
 
 		// text, number, datetime and their lists; null for what holds no text value.
