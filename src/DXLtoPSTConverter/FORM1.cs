@@ -403,6 +403,7 @@ namespace DXLtoPSTConverter
 					}
 				};
 				browseLoadDialog.ShowDialog();
+				browseLoadDialog.Dispose();
 			}
 			catch (Exception ex)
 			{
@@ -525,14 +526,31 @@ namespace DXLtoPSTConverter
 						}
 						catch (UnauthorizedAccessException)
 						{
-							parentNode.Nodes.Add(StringLookup.Strings.Wy1iNLXR7G(4416));
+							AddDeniedNode(parentNode);
 						}
 					}
 				}
 			}
 			catch (UnauthorizedAccessException)
 			{
+				AddDeniedNode(parentNode);
+			}
+		}
+
+		// The tree is filled from the load worker, so the node is added on the tree's thread.
+		private void AddDeniedNode(TreeNode parentNode)
+		{
+			MethodInvoker method = delegate
+			{
 				parentNode.Nodes.Add(StringLookup.Strings.Wy1iNLXR7G(4416));
+			};
+			if (folderTree.InvokeRequired)
+			{
+				folderTree.Invoke(method);
+			}
+			else
+			{
+				method();
 			}
 		}
 
@@ -576,8 +594,9 @@ namespace DXLtoPSTConverter
 					folderTree.SelectedNode = PN;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 	}
