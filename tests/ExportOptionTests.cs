@@ -87,14 +87,26 @@ public class ExportOptionTests
 	}
 
 	[Fact]
-	public void ExportWithoutDestinationShowsItsMessageAndStartsNothing()
+	public void ExportNeedsADestinationAndStartsOneRunAtATime()
 	{
 		string root;
 		using (ExportOption window = OpenWindow(out root))
 		{
-			List<Form> boxes = Ui.WithDialogs(() => ((Button)Ui.Get(window, "StartButton")).PerformClick(), delegate { });
+			Button start = (Button)Ui.Get(window, "StartButton");
+			List<Form> boxes = Ui.WithDialogs(() => start.PerformClick(), delegate { });
 			Assert.Equal(Strings.Wy1iNLXR7G(33844), Ui.MessageText(boxes.Single()));
 			Assert.Null(Ui.Get(window, "exportWorker"));
+
+			window.destinationPath = Ui.TempDir();
+			boxes = Ui.WithDialogs(delegate
+			{
+				start.PerformClick();
+				BackgroundWorker worker = (BackgroundWorker)Ui.Get(window, "exportWorker");
+				start.PerformClick();
+				Assert.Same(worker, Ui.Get(window, "exportWorker"));
+				Ui.Pump(() => !worker.IsBusy);
+			}, delegate { });
+			Assert.Equal(new[] { "Cannot find the specified file" }, boxes.Select(Ui.MessageText));
 		}
 	}
 }

@@ -180,11 +180,14 @@ byte[] buff)
 		{
 			try
 			{
-				FileStream newFile = new System.IO.FileStream(FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-				newFile.Write(buff, 0, buff.Length);
+				// The using block closes the file even when Write throws.
+				using (FileStream newFile = new System.IO.FileStream(FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+				{
+					newFile.Write(buff, 0, buff.Length);
 
 
-				newFile.Close();
+					newFile.Close();
+				}
 
 				return true;
 			}
@@ -196,8 +199,8 @@ byte[] buff)
 			return false;
 		}
 		/// <summary>
-		/// Always returns the given filepath, even when reading or writing failed, because every
-		/// exception is caught.
+		/// Returns the given filepath once the file is written. Failures of an attachment or of the
+		/// body are caught where they happen; any other failure is thrown to the caller.
 		/// </summary>
 		private string CreateMimeFile(string filepath, dxlfiledataobject record, bool writebody)
 		{
@@ -457,13 +460,12 @@ byte[] buff)
 							filename = AttachmentFileName(filename);
 							String filepath2 = tempPath + filename;
 
-							if (record.Attachments[cntAttach].filedata != null)
+							// An entry without data, or whose data could not be written, gets no part,
+							// so no file left from an earlier record is read in its place.
+							if (record.Attachments[cntAttach].filedata != null && SaveFile(filepath2, record.Attachments[cntAttach].filedata))
 							{
 								// The data is written to disk first because the MIME part is
 								// filled by reading it back with DataFromFile.
-								SaveFile(filepath2, record.Attachments[cntAttach].filedata);
-							}
-							
 								try
 								{
 									filepath1 = Path.GetFileName(filepath2);
@@ -477,7 +479,7 @@ byte[] buff)
 								}
 								catch (System.Exception)
 							{ }
-							
+							}
 						}
 
 					}
@@ -585,6 +587,9 @@ byte[] buff)
 			}
 			catch
 			{
+				// Any other failure goes to the caller, which must not load a file that was not
+				// written.
+				throw;
 			}
 			return filepath;
 		}

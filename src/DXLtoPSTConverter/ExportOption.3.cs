@@ -1076,9 +1076,8 @@ namespace DXLtoPSTConverter
                                                                             // Four looked-up strings in the subject are each
                                                                             // replaced with string 162 before the subject
                                                                             // becomes part of the file name. A null Subject
-                                                                            // makes Replace throw. The empty catch then skips
-                                                                            // the save, and progress is still reported for the
-                                                                            // item.
+                                                                            // makes Replace throw, and the save's failure goes
+                                                                            // on to the handler below.
                                                                             string safeName = contactJob.Contact.Subject.Replace(StringLookup.Strings.Get(9864), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14756), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(14988), StringLookup.Strings.Get(162)).Replace(StringLookup.Strings.Get(10406), StringLookup.Strings.Get(162));
                                                                             // The file name is the output folder, string 14756,
                                                                             // the cleaned subject, the running count and string
@@ -1097,9 +1096,10 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         catch
                                                                         {
+                                                                            throw;
                                                                         }
-                                                                        // Progress is reported even when the save above
-                                                                        // failed, because that failure is swallowed.
+                                                                        // Progress is reported only when the save above
+                                                                        // succeeded.
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
                                                                             MethodInvoker contactMethod = new MethodInvoker(contactJob.ReportSubfolderContactSaved);
@@ -1210,6 +1210,7 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         catch
                                                                         {
+                                                                            throw;
                                                                         }
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
@@ -1295,6 +1296,7 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         catch
                                                                         {
+                                                                            throw;
                                                                         }
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
@@ -1355,6 +1357,7 @@ namespace DXLtoPSTConverter
                                                                     }
                                                                     catch
                                                                     {
+                                                                        throw;
                                                                     }
                                                                     if (this.StartButton.InvokeRequired)
                                                                     {
@@ -1554,6 +1557,7 @@ namespace DXLtoPSTConverter
                                                                     }
                                                                     catch
                                                                     {
+                                                                        throw;
                                                                     }
                                                                     if (this.StartButton.InvokeRequired)
                                                                     {
@@ -1929,6 +1933,7 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         catch
                                                                         {
+                                                                            throw;
                                                                         }
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
@@ -2073,6 +2078,7 @@ namespace DXLtoPSTConverter
                                                                 }
                                                                 catch
                                                                 {
+                                                                    throw;
                                                                 }
                                                                 if (this.StartButton.InvokeRequired)
                                                                 {
@@ -2207,6 +2213,7 @@ namespace DXLtoPSTConverter
                                                                 }
                                                                 catch
                                                                 {
+                                                                    throw;
                                                                 }
                                                                 if (this.StartButton.InvokeRequired)
                                                                 {
@@ -2364,6 +2371,7 @@ namespace DXLtoPSTConverter
                                                                     }
                                                                     catch
                                                                     {
+                                                                        throw;
                                                                     }
                                                                     if (this.StartButton.InvokeRequired)
                                                                     {
@@ -2751,6 +2759,7 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         catch
                                                                         {
+                                                                            throw;
                                                                         }
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
@@ -2857,6 +2866,7 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         catch
                                                                         {
+                                                                            throw;
                                                                         }
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
@@ -2942,6 +2952,7 @@ namespace DXLtoPSTConverter
                                                                         }
                                                                         catch
                                                                         {
+                                                                            throw;
                                                                         }
                                                                         if (this.StartButton.InvokeRequired)
                                                                         {
@@ -2997,6 +3008,7 @@ namespace DXLtoPSTConverter
                                                                     }
                                                                     catch
                                                                     {
+                                                                        throw;
                                                                     }
                                                                     if (this.StartButton.InvokeRequired)
                                                                     {

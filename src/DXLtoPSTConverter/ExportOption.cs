@@ -150,7 +150,12 @@ namespace DXLtoPSTConverter
             }
             try
             {
-                // A fresh worker is built and wired up on every click, with progress reporting and
+                // A click while the last run's worker is still busy starts nothing.
+                if (exportWorker != null && exportWorker.IsBusy)
+                {
+                    return;
+                }
+                // Otherwise a fresh worker is built and wired up, with progress reporting and
                 // cancellation turned on.
                 exportWorker = new BackgroundWorker();
                 exportWorker.WorkerReportsProgress = true;
@@ -340,7 +345,9 @@ namespace DXLtoPSTConverter
                     }
                     catch
                     {
-
+                        // A segment that fails ends the walk, so no deeper segment is created
+                        // under the wrong parent.
+                        break;
                     }
                 }
             }
