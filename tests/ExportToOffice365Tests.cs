@@ -148,5 +148,15 @@ public class ExportToOffice365Tests
 				Assert.Null(Ui.Get(window, "worker"));
 			}
 		}
+		// A mailbox that can't be reached (its root is a file): the sign-in fails and says so.
+		Environment.SetEnvironmentVariable("EWS_STUB_MAILBOX_ROOT", Path.Combine(root, "Mail", "m.dxl"));
+		using (ExportToOffice365 window = OpenWindow(root, "val1"))
+		{
+			((TextBox)Ui.Get(window, "txtEmail")).Text = "user@example.com";
+			((TextBox)Ui.Get(window, "txtPassword")).Text = "secret";
+			List<Form> boxes = Ui.WithDialogs(() => ((Button)Ui.Get(window, "btnExport")).PerformClick(), delegate { });
+			Assert.StartsWith("Error Connecting Account With Exchange Server.", Ui.MessageText(boxes.Last()));
+			Assert.Null(Ui.Get(window, "worker"));
+		}
 	}
 }

@@ -80,8 +80,8 @@ namespace DXLtoPSTConverter
 
             // The UI thread pumps its message queue every 100 ms while the connection thread runs,
             // so the form keeps repainting and responding during the network call. The loop ends
-            // only when the connection thread sets success to true.
-            while (!success)
+            // when the connection thread has finished, whether the test succeeded or not.
+            while (newthread.IsAlive)
             {
                 Application.DoEvents();
                 Thread.Sleep(100);
