@@ -83,6 +83,7 @@ public class ExportToOffice365Tests
 			Assert.Contains("bob@example.com", mail);
 			Assert.Contains("alice@example.com", mail);
 			Assert.Contains("filename=notes.txt", mail);
+			Assert.Contains("tag=0x0E07; type=Integer; value=1", mail);
 			Assert.Contains("555-0100", Find(Path.Combine(mailbox, "People", "Junk Email"), "*.contact.xml", "Carol Smith"));
 			string appointment = Find(Path.Combine(mailbox, "Diary", "Calendar"), "*.appointment.xml", "Team meeting");
 			Assert.Contains("Room 4", appointment);

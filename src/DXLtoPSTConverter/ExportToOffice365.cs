@@ -1820,7 +1820,7 @@ namespace DXLtoPSTConverter
                 MainEmail.MimeContent = new MimeContent("UTF-8", Content);
                 // 3591 is 0x0E07, the MAPI message-flags property, and 1 sets the read flag, so
                 // imported mail does not show as unread.
-                var MessageFlagExtendedPropertyDefinition = new ExtendedPropertyDefinition(3591, Microsoft.Exchange.WebServices.Data.MapiPropertyType.IntegerArray);
+                var MessageFlagExtendedPropertyDefinition = new ExtendedPropertyDefinition(3591, Microsoft.Exchange.WebServices.Data.MapiPropertyType.Integer);
                 MainEmail.SetExtendedProperty(MessageFlagExtendedPropertyDefinition, 1);
 
                 try

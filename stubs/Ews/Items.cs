@@ -16,7 +16,7 @@ namespace Microsoft.Exchange.WebServices.Data
 {
 	public enum MapiPropertyType
 	{
-		IntegerArray
+		Integer
 	}
 
 	public enum FileAsMapping
@@ -215,7 +215,7 @@ namespace Microsoft.Exchange.WebServices.Data
 
 		/// <summary>
 		/// Writes the MIME content as an .eml file; each extended property goes first as a header
-		/// line "X-Ews-Extended-Property: tag=0x0E07; type=IntegerArray; value=1".
+		/// line "X-Ews-Extended-Property: tag=0x0E07; type=Integer; value=1".
 		/// </summary>
 		public void Save(FolderId parentFolderId)
 		{
