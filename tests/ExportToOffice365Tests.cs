@@ -47,14 +47,17 @@ public class ExportToOffice365Tests
 		return window;
 	}
 
-	/// <summary>Fills the sign-in fields, clicks Export and waits for the worker; answers the mailbox folder.</summary>
-	private static string Export(ExportToOffice365 window, string address)
+	/// <summary>Fills the sign-in fields, clicks Export (clicks times) and waits for the worker; answers the mailbox folder.</summary>
+	private static string Export(ExportToOffice365 window, string address, int clicks = 1)
 	{
 		string mailboxRoot = Ui.TempDir();
 		Environment.SetEnvironmentVariable("EWS_STUB_MAILBOX_ROOT", mailboxRoot);
 		((TextBox)Ui.Get(window, "txtEmail")).Text = address;
 		((TextBox)Ui.Get(window, "txtPassword")).Text = "secret";
-		((Button)Ui.Get(window, "btnExport")).PerformClick();
+		for (int i = 0; i < clicks; i++)
+		{
+			((Button)Ui.Get(window, "btnExport")).PerformClick();
+		}
 		Ui.Pump(() => Ui.Get(window, "worker") != null && !((BackgroundWorker)Ui.Get(window, "worker")).IsBusy);
 		return Path.Combine(mailboxRoot, address);
 	}
@@ -120,7 +123,8 @@ public class ExportToOffice365Tests
 		}
 		using (ExportToOffice365 window = OpenWindow(root, "val1"))
 		{
-			string mailbox = Export(window, "user@example.com");
+			// The second click comes while the first run is busy and starts no other run.
+			string mailbox = Export(window, "user@example.com", 2);
 			Assert.Equal(30, Directory.GetFiles(Path.Combine(mailbox, "Mail"), "*.eml").Length);
 		}
 	}

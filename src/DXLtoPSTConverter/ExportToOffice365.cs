@@ -314,7 +314,7 @@ namespace DXLtoPSTConverter
 
             // The export worker starts only after a successful connection test, and only when no
             // earlier run is still busy.
-            if(success)
+            if(success && (worker == null || !worker.IsBusy))
             {
                 try
                 {
