@@ -64,7 +64,7 @@ public class ExportToOffice365Tests
 
 	private static string Find(string mailbox, string pattern, string content)
 	{
-		return Directory.GetFiles(mailbox, pattern, SearchOption.AllDirectories).Select(File.ReadAllText).Single(t => t.Contains(content));
+		return Directory.GetFiles(mailbox, pattern).Select(File.ReadAllText).Single(t => t.Contains(content));
 	}
 
 	[Fact]
@@ -77,6 +77,11 @@ public class ExportToOffice365Tests
 		Write(root, "People", "c.dxl", Doc("Person", Text("name", "Carol Smith") + Text("lastname", "Smith") + Text("CellPhoneNumber", "555-0100")));
 		Write(root, "Diary", "a.dxl", Doc("Appointment", Text("Subject", "Team meeting") + Date("ApptStartDate", "20240501T090000,00+02") + Date("ApptEndDate", "20240501T100000,00+02") + Text("subcategory", "Room 4")));
 		Write(root, "Todo", "t.dxl", Doc("Task", Text("Subject", "File taxes") + Date("StartDate", "20240401T080000,00+02") + Date("DueBy", "20240415T080000,00+02")));
+		string[] mixed = { "People", "Diary", "Todo" };
+		foreach (string folder in mixed)
+		{
+			Write(root, folder, "x.dxl", Doc("Memo", Text("Subject", "Follow-up " + folder) + Text("DeliveredTo", "bob@example.com")));
+		}
 		using (ExportToOffice365 window = OpenWindow(root, "val1"))
 		{
 			string mailbox = Export(window, "user@example.com");
@@ -92,9 +97,10 @@ public class ExportToOffice365Tests
 			Assert.Contains("Room 4", appointment);
 			Assert.Contains("2024-05-01", appointment);
 			Assert.Contains("2024-04-15", Find(Path.Combine(mailbox, "Todo", "tasks"), "*.task.xml", "File taxes"));
+			Assert.All(mixed, folder => Find(Path.Combine(mailbox, folder), "*.eml", "Follow-up " + folder));
 			ListView log = (ListView)Ui.Get(window, "olvLog");
 			Assert.Equal(4, log.VirtualListSize);
-			Assert.All(Enumerable.Range(0, 4), i => Assert.Equal("1", log.Items[i].SubItems[2].Text));
+			Assert.Equal(new[] { "2", "1", "2", "2" }, Enumerable.Range(0, 4).Select(i => log.Items[i].SubItems[2].Text));
 		}
 	}
 

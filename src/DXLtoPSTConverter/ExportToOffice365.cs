@@ -437,7 +437,6 @@ namespace DXLtoPSTConverter
             try
             {
                 fold = CreateFolderPath(folderpath, folderType);
-                CurrentFolder = fold;
                 return fold;
             }
             catch (Exception)
@@ -446,7 +445,6 @@ namespace DXLtoPSTConverter
                 // method catches its own errors and returns null instead, so a null result is
                 // passed through unchanged.
                 fold = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, WellKnownFolderName.Inbox);
-                CurrentFolder = fold;
                 return fold;
             }
         }
@@ -1712,12 +1710,9 @@ namespace DXLtoPSTConverter
 
                                                                         if (CurrentFolder != null)
                                                                         {
-                                                                            // Mail is saved to CurrentFolder, which
-                                                                            // InitFolderPathID replaces on every call, including
-                                                                            // calls for the contact, calendar and task
-                                                                            // subfolders. Mail that follows such an item in the
-                                                                            // same folder is saved into that last resolved
-                                                                            // folder.
+                                                                            // Mail is saved to CurrentFolder, the folder being
+                                                                            // exported; the contact, calendar and task
+                                                                            // subfolders are kept in their own fields.
                                                                             saveMessage(CurrentFolder.Id, message);
                                                                         }
 
