@@ -36,9 +36,10 @@ public class ExportToOffice365Tests
 		TreeView tree = new TreeView { PathSeparator = Path.DirectorySeparatorChar.ToString() };
 		TreeNode rootNode = tree.Nodes.Add(root);
 		List<clsFolderList> folders = new List<clsFolderList>();
-		foreach (string dir in Directory.GetDirectories(root).OrderBy(d => d))
+		foreach (string dir in Directory.GetDirectories(root, "*", SearchOption.AllDirectories).OrderBy(d => d))
 		{
-			TreeNode node = rootNode.Nodes.Add(Path.GetFileName(dir));
+			TreeNode parent = folders.Select(f => f.TreeNode).LastOrDefault(n => dir.StartsWith(n.FullPath + Path.DirectorySeparatorChar)) ?? rootNode;
+			TreeNode node = parent.Nodes.Add(Path.GetFileName(dir));
 			node.Checked = true;
 			folders.Add(new clsFolderList { TreeNode = node });
 		}
@@ -75,6 +76,7 @@ public class ExportToOffice365Tests
 			+ "<item name='Body'><richtext><par>See the figures.</par><par><attachmentref name='notes.txt'/></par></richtext></item>"
 			+ "<item name='$FILE'><object><file name='notes.txt'><filedata>" + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("attached notes")) + "</filedata></file></object></item>"));
 		Write(root, "People", "c.dxl", Doc("Person", Text("name", "Carol Smith") + Text("lastname", "Smith") + Text("CellPhoneNumber", "555-0100")));
+		Write(root, Path.Combine("Old", "People"), "c.dxl", Doc("Person", Text("name", "Dan Brown") + Text("lastname", "Brown")));
 		Write(root, "Diary", "a.dxl", Doc("Appointment", Text("Subject", "Team meeting") + Date("ApptStartDate", "20240501T090000,00+02") + Date("ApptEndDate", "20240501T100000,00+02") + Text("subcategory", "Room 4")));
 		Write(root, "Todo", "t.dxl", Doc("Task", Text("Subject", "File taxes") + Date("StartDate", "20240401T080000,00+02") + Date("DueBy", "20240415T080000,00+02")));
 		string[] mixed = { "People", "Diary", "Todo" };
@@ -86,7 +88,7 @@ public class ExportToOffice365Tests
 		{
 			string mailbox = Export(window, "user@example.com");
 
-			Assert.Equal(new[] { "Diary", "Mail", "People", "Todo" }, Directory.GetDirectories(mailbox).Select(Path.GetFileName).OrderBy(n => n));
+			Assert.Equal(new[] { "Diary", "Mail", "Old", "People", "Todo" }, Directory.GetDirectories(mailbox).Select(Path.GetFileName).OrderBy(n => n));
 			string mail = Find(Path.Combine(mailbox, "Mail"), "*.eml", "Quarterly report");
 			Assert.Contains("bob@example.com", mail);
 			Assert.Contains("alice@example.com", mail);
@@ -99,8 +101,8 @@ public class ExportToOffice365Tests
 			Assert.Contains("2024-04-15", Find(Path.Combine(mailbox, "Todo", "tasks"), "*.task.xml", "File taxes"));
 			Assert.All(mixed, folder => Find(Path.Combine(mailbox, folder), "*.eml", "Follow-up " + folder));
 			ListView log = (ListView)Ui.Get(window, "olvLog");
-			Assert.Equal(4, log.VirtualListSize);
-			Assert.Equal(new[] { "2", "1", "2", "2" }, Enumerable.Range(0, 4).Select(i => log.Items[i].SubItems[2].Text));
+			Assert.Equal(5, log.VirtualListSize);
+			Assert.Equal(new[] { "2", "1", "1", "2", "2" }, Enumerable.Range(0, 5).Select(i => log.Items[i].SubItems[2].Text));
 		}
 	}
 

@@ -1050,9 +1050,9 @@ namespace DXLtoPSTConverter
                                                                         string outlookhomepagefolder = currentPath + "\\Junk Email";
 
                                                                         // The contact folder is resolved once and reused
-                                                                        // while currentFolderPath still contains the target
-                                                                        // path, which avoids a folder lookup for every item.
-                                                                        if (!currentFolderPath.ToLower().Contains(outlookhomepagefolder.ToLower()))
+                                                                        // while currentFolderPath is still the target path,
+                                                                        // which avoids a folder lookup for every item.
+                                                                        if (!currentFolderPath.ToLower().Equals(outlookhomepagefolder.ToLower()))
                                                                         {
                                                                             currentFolderPath = outlookhomepagefolder;
                                                                             currentFolderPath = currentFolderPath.Replace(DXLFolderPath, "");
@@ -1443,7 +1443,7 @@ namespace DXLtoPSTConverter
                                                                         // under the folder being exported, whatever the
                                                                         // source folder is called.
                                                                         string calendarfolder = currentPath + "\\Calendar";
-                                                                        if (!currentFolderPath.ToLower().Contains(calendarfolder.ToLower()))
+                                                                        if (!currentFolderPath.ToLower().Equals(calendarfolder.ToLower()))
                                                                         {
                                                                             currentFolderPath = calendarfolder;
                                                                             currentFolderPath = currentFolderPath.Replace(DXLFolderPath, "");
@@ -1586,7 +1586,7 @@ namespace DXLtoPSTConverter
                                                                         // case-sensitively, so an existing "Tasks" folder is
                                                                         // not reused.
                                                                         string taskfolder = currentPath + "\\tasks";
-                                                                        if (!currentFolderPath.ToLower().Contains(taskfolder.ToLower()))
+                                                                        if (!currentFolderPath.ToLower().Equals(taskfolder.ToLower()))
                                                                         {
                                                                             currentFolderPath = taskfolder;
                                                                             currentFolderPath = currentFolderPath.Replace(DXLFolderPath, "");
