@@ -881,15 +881,16 @@ namespace DXLtoPSTConverter
                 }
                 catch
                 {
-
+                    foldpath = null;
                 }
             }
             catch
             {
+                foldpath = null;
             }
 
             // The caller gets back the path it passed in, which it then loads. A failed save
-            // leaves whatever file was already at that path.
+            // gives null, so no earlier file left at that path is loaded in its place.
             return foldpath;
         }
 
