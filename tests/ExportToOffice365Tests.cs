@@ -75,7 +75,7 @@ public class ExportToOffice365Tests
 		Write(root, "Mail", "m.dxl", Doc("Memo", Text("Subject", "Quarterly report") + Text("From", "alice@example.com") + Text("DeliveredTo", "bob@example.com")
 			+ "<item name='Body'><richtext><par>See the figures.</par><par><attachmentref name='notes.txt'/></par></richtext></item>"
 			+ "<item name='$FILE'><object><file name='notes.txt'><filedata>" + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("attached notes")) + "</filedata></file></object></item>"));
-		Write(root, "People", "c.dxl", Doc("Person", Text("name", "Carol Smith") + Text("lastname", "Smith") + Text("CellPhoneNumber", "555-0100")));
+		Write(root, "People", "c.dxl", Doc("Person", Text("name", "Carol Smith") + Text("lastname", "Smith") + Text("JobTitle", "Engineer") + Text("CellPhoneNumber", "555-0100")));
 		Write(root, Path.Combine("Old", "People"), "c.dxl", Doc("Person", Text("name", "Dan Brown") + Text("lastname", "Brown")));
 		Write(root, "Diary", "a.dxl", Doc("Appointment", Text("Subject", "Team meeting") + Date("ApptStartDate", "20240501T090000,00+02") + Date("ApptEndDate", "20240501T100000,00+02") + Text("subcategory", "Room 4")));
 		Write(root, "Todo", "t.dxl", Doc("Task", Text("Subject", "File taxes") + Date("StartDate", "20240401T080000,00+02") + Date("DueBy", "20240415T080000,00+02")));
@@ -94,7 +94,10 @@ public class ExportToOffice365Tests
 			Assert.Contains("alice@example.com", mail);
 			Assert.Contains("filename=notes.txt", mail);
 			Assert.Contains("tag=0x0E07; type=Integer; value=1", mail);
-			Assert.Contains("555-0100", Find(Path.Combine(mailbox, "People", "Junk Email"), "*.contact.xml", "Carol Smith"));
+			string contact = Find(Path.Combine(mailbox, "People", "Junk Email"), "*.contact.xml", "Carol Smith");
+			Assert.Contains("555-0100", contact);
+			Assert.Contains("<Surname>Smith</Surname>", contact);
+			Assert.Contains("<JobTitle>Engineer</JobTitle>", contact);
 			string appointment = Find(Path.Combine(mailbox, "Diary", "Calendar"), "*.appointment.xml", "Team meeting");
 			Assert.Contains("Room 4", appointment);
 			Assert.Contains("2024-05-01", appointment);

@@ -1131,10 +1131,7 @@ namespace DXLtoPSTConverter
                                                                             string jobtitle = dtools.GetSingleText(dfobj.dxldata, "JobTitle");
                                                                             if (!string.IsNullOrEmpty(jobtitle))
                                                                             {
-                                                                                // The value assigned is title, not jobtitle.
-                                                                                // JobTitle only decides whether the assignment
-                                                                                // happens.
-                                                                                contact.ProfessionalInfo.ManagerName = title;
+                                                                                contact.ProfessionalInfo.Title = jobtitle;
                                                                             }
 
                                                                             string MaritalStatus = dtools.GetSingleText(dfobj.dxldata, "MaritalStatus");
@@ -2104,9 +2101,7 @@ namespace DXLtoPSTConverter
 
                         if (!string.IsNullOrEmpty(mapiMessage.ProfessionalInfo.Title))
                         {
-                            // A non-empty professional title overwrites the surname that was set
-                            // above.
-                            contact.Surname = mapiMessage.ProfessionalInfo.Title;
+                            contact.JobTitle = mapiMessage.ProfessionalInfo.Title;
                         }
 
                         if (!string.IsNullOrEmpty(mapiMessage.ProfessionalInfo.Assistant))

@@ -283,6 +283,8 @@ namespace Microsoft.Exchange.WebServices.Data
 
 		public string Department { get; set; }
 
+		public string JobTitle { get; set; }
+
 		public string Manager { get; set; }
 
 		public string OfficeLocation { get; set; }
@@ -316,6 +318,7 @@ namespace Microsoft.Exchange.WebServices.Data
 				LocalStore.Text("FileAsMapping", FileAsMapping == null ? null : FileAsMapping.ToString()),
 				LocalStore.Text("CompanyName", CompanyName),
 				LocalStore.Text("Department", Department),
+				LocalStore.Text("JobTitle", JobTitle),
 				LocalStore.Text("Manager", Manager),
 				LocalStore.Text("OfficeLocation", OfficeLocation),
 				LocalStore.Text("Profession", Profession),
