@@ -417,6 +417,7 @@ namespace DXLtoPSTConverter
                             }
                             catch (Exception)
                             {
+                                return null;
                             }
                         }
                     }
