@@ -1320,9 +1320,7 @@ namespace DXLtoPSTConverter
                                                                             string ComputerName = dtools.GetSingleText(dfobj.dxldata, "ComputerName");
                                                                             if (!string.IsNullOrEmpty(ComputerName))
                                                                             {
-                                                                                // The nickname value is assigned. ComputerName only
-                                                                                // decides whether the assignment happens.
-                                                                                contact.NameInfo.MiddleName = nickname;
+                                                                                contact.NameInfo.MiddleName = ComputerName;
                                                                             }
 
                                                                             string brainstorm = dtools.GetSingleText(dfobj.dxldata, "FullEmail");
