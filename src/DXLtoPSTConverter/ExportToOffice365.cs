@@ -2141,9 +2141,8 @@ namespace DXLtoPSTConverter
                         string homecountryCode = mapiMessage.PhysicalAddresses.HomeAddress.CountryCode;
                         if (!string.IsNullOrEmpty(homecountryCode))
                         {
-                            // The country code is appended directly to the country text, with no
-                            // separator. For example, "Germany" and "DE" give "GermanyDE".
-                            homeAddress.CountryOrRegion = homeAddress.CountryOrRegion + homecountryCode;
+                            // The country code stands in only when there is no country text.
+                            homeAddress.CountryOrRegion = homeAddress.CountryOrRegion ?? homecountryCode;
                         }
 
                         string postalcode = mapiMessage.PhysicalAddresses.HomeAddress.PostalCode;
