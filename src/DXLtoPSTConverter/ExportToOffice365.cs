@@ -322,7 +322,7 @@ namespace DXLtoPSTConverter
                     // tested connection so that items go to the mailbox that was just verified.
                     exservices = Return_exchservices;
 
-                    // A new worker is created on each click, and the handlers are attached to that
+                    // A new worker is created for each run, and the handlers are attached to that
                     // new instance only.
                     worker = new BackgroundWorker();
                     worker.WorkerReportsProgress = true;
